@@ -175,7 +175,7 @@ public class AnimalBotController : MonoBehaviour
 	void Update()
 	{
  		// game active check
-		if (gameController.playerData.gameState != GameState.PlayingMode)
+		if (gameController.playerData.gameState != GameState.Play)
 			return;
 		
 		if (isAlive)

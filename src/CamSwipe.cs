@@ -20,13 +20,13 @@ public class CamSwipe : MonoBehaviour {
 		{
 			if (touch.phase == TouchPhase.Began)
 			{
-				touchPositions.Add(touch.position);
+				touchPositions.Clear();
 			}
+			touchPositions.Add(touch.position);
 			if (touch.phase == TouchPhase.Ended)
 			{
 
-				// The first recorded start point is compared with the last one, so with several
-				// fingers the result spans different touches.
+				// Where the finger went down is compared with where it lifted.
 				fp = touchPositions[0];
 				lp = touchPositions[touchPositions.Count - 1];
 				if(Mathf.Abs(lp.x - fp.x) > dragDistance || Mathf.Abs(lp.y - fp.y) > dragDistance)

@@ -393,8 +393,8 @@ public void ShowHideMap(bool on)
 				break;
 			case ItemType.Wood:
 			case ItemType.Stone:
-				bool doWood = playerData.counterGathered[300] > 0;
-				bool doStone = playerData.counterGathered[301] > 0;
+				bool doWood = InventoryBackpack.Instance.itemsDictionary.ContainsKey((ItemType) 300);
+				bool doStone = InventoryBackpack.Instance.itemsDictionary.ContainsKey((ItemType) 301);
 				if (doWood && doStone)
 					if (Physics.Raycast(playerController.transform.position, Vector3.down, out hit))
 					{
@@ -578,7 +578,7 @@ public void PlayItemPhrase(int type)
 
 		return false;
 	}
-	public bool ConsumeItem(int ind)	{ return false; }
+	public bool ConsumeItem(int ind)	{ return ConsumeItem((ItemType) ind); }
 
 	public bool ConsumeItem(LootItem item)
 	{
@@ -629,7 +629,7 @@ public void PlayItemPhrase(int type)
 			}
 		}
 	}
-	public void Eat(int ind)			{ }
+	public void Eat(int ind)			{ Eat((ItemType) ind); }
 	
 	public void UpdateInventoryCount(LootItem item)
 	{
@@ -644,7 +644,7 @@ public void PlayItemPhrase(int type)
 	public void SwitchIntro(bool on)
 	{
 		// Showing the intro pauses the game; hiding it resumes play and starts the story at Born.
-		SetPause(!on);
+		SetPause(on);
 		
 		GAME.SetActive(!on);
 		intro.SetActive(on);

@@ -42,7 +42,7 @@ public class SaveAndLoad : MonoBehaviour {
     {
         if (json)
         {
-            JSONLevelSerializer.SerializeLevelToFile(fileName + ".json");
+            JSONLevelSerializer.SerializeLevelToFile(fileName);
         }
         else
         {
@@ -75,7 +75,7 @@ public class SaveAndLoad : MonoBehaviour {
 	    byte[] levelLoadData = LoadFromFile(fileName);
         if (json)
         {
-            string levelEncoded = Convert.ToBase64String(levelLoadData);
+            string levelEncoded = System.Text.Encoding.UTF8.GetString(levelLoadData);
             string levelDecoded = UnitySerializer.UnEscape(levelEncoded);
             JSONLevelSerializer.LoadNow(levelDecoded);
         }

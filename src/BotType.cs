@@ -1,0 +1,5 @@
+public enum BotType
+{
+	Animal,
+	Fish
+}

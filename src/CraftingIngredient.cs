@@ -1,0 +1,6 @@
+[System.Serializable]
+public class CraftingIngredient
+{
+	public ItemType type;
+	public int count = 1;
+}

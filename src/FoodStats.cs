@@ -1,0 +1,11 @@
+/// <summary>
+/// What eating one unit does to the player's stats.
+/// </summary>
+public class FoodStats : ItemStats
+{
+	public float healingAmount;
+	public float energyAmount;
+	public float fulnessAmount;
+	public float oxygenAmount;
+	public float waterAmount;
+}

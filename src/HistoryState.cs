@@ -1,0 +1,7 @@
+public enum HistoryState
+{
+	Born,
+	Sign,
+	Newspaper,
+	Radio
+}
