@@ -180,18 +180,28 @@ public static class LevelSerializer
 				go.transform.SetParent(parent == null ? null : parent.transform, false);
 				objects = Paths().ToDictionary(p => p.Value, p => p.Key);
 			}
+			var components = new Dictionary<JToken, Component>();
 			foreach (JObject o in saved)
 			{
 				GameObject go = objects[(string)o["path"]];
-				go.transform.localPosition = (Vector3)Read(o["position"], typeof(Vector3), null, objects);
-				go.transform.localRotation = (Quaternion)Read(o["rotation"], typeof(Quaternion), null, objects);
 				var counts = new Dictionary<Type, int>();
 				foreach (JToken c in o["components"])
 				{
 					Type type = Find((string)c["type"]);
 					counts.TryGetValue(type, out int index);
 					counts[type] = index + 1;
-					Component component = go.components.Where(x => x.GetType() == type).ElementAtOrDefault(index) ?? go.AddComponent(type);
+					components[c] = go.components.Where(x => x.GetType() == type).ElementAtOrDefault(index) ?? go.AddComponent(type);
+				}
+			}
+			foreach (JObject o in saved)
+			{
+				GameObject go = objects[(string)o["path"]];
+				go.transform.localPosition = (Vector3)Read(o["position"], typeof(Vector3), null, objects);
+				go.transform.localRotation = (Quaternion)Read(o["rotation"], typeof(Quaternion), null, objects);
+				foreach (JToken c in o["components"])
+				{
+					Component component = components[c];
+					Type type = component.GetType();
 					foreach (JProperty f in c["fields"])
 					{
 						FieldInfo field = type.GetField(f.Name);
