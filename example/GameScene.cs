@@ -66,6 +66,7 @@ public static class GameScene
 		var animal = go.AddComponent<AnimalBotController>();
 		animal.type = type;
 		animal.healthMax = 30;
+		animal.damage = 10;
 		animal.spine = Make("Spine", go.transform, 0f, 0.5f, 0f).transform;
 		animal.attackingPlace = Make("AttackPlace", go.transform, 0f, 0f, 1f);
 		animal.lootTypes = new[] { Item(ItemType.Meat, 2) };

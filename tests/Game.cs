@@ -36,5 +36,18 @@ public abstract class Game
 		Frames(1);
 	}
 
+	protected void Loot(string name)
+	{
+		Goto(name);
+		gc.LootTheItem();
+		Frames(1);
+	}
+
+	protected static void Move(float x, float z)
+	{
+		Find("FPSController").transform.position = new Vector3(x, 1f, z);
+		Frames(1);
+	}
+
 	protected int Held(ItemType type) => InventoryBackpack.Instance.itemsDictionary.TryGetValue(type, out InventoryItem item) ? item.count : 0;
 }

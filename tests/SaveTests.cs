@@ -1,17 +1,9 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class SaveTests : Game
 {
-	void Loot(string name)
-	{
-		Goto(name);
-		gc.LootTheItem();
-		Frames(1);
-	}
-
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
