@@ -60,8 +60,8 @@ public class StoryTests : Game
 			Assert.Same(gc.raptorTransform, gc.pointingArrow.tar);
 			Goto("Raptor");
 			Frames(250);
+			Assert.NotEqual(part, gc.pointingArrow.tar.name);
 			part = gc.pointingArrow.tar.name;
-			Assert.NotEqual("CagePart" + found, part);
 		}
 		Assert.True(gc.historyItemsGathered);
 		Assert.False(gc.pointingArrow.gameObject.activeSelf);
