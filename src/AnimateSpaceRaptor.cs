@@ -11,7 +11,7 @@ public class AnimateSpaceRaptor : MonoBehaviour
 
 	void Start ()
 	{
-		startPosition =	transform.position;
+		startPosition = nextPosition = transform.position;
 
 		// Every slowUpdateRate seconds a new target is picked. Update eases toward it.
 		InvokeRepeating("SlowUpdate", slowUpdateRate, slowUpdateRate);

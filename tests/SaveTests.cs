@@ -35,4 +35,21 @@ public class SaveTests : Game
 		Assert.Equal(bots, SpawnAnimalBot.Bots.Count(a => a.parentSpawnPoint != null));
 		Assert.All(SpawnAnimalBot.Bots, a => Assert.True(a.isAlive));
 	}
+
+	[Fact]
+	public void NewGameContinuesFromTheSaveAndF9WithoutOneChangesNothing()
+	{
+		gc.SwitchIntro(false);
+		Loot("Wood");
+		EngineHost.PressKey(KeyCode.F9);
+		Frames(1);
+		Assert.Equal(1, Held(ItemType.Wood));
+		EngineHost.PressKey(KeyCode.F5);
+		Frames(1);
+
+		Application.LoadLevel("game");
+		Frames(2);
+		Assert.Equal(1, Held(ItemType.Wood));
+		Assert.Equal(1, Held(ItemType.Campfire));
+	}
 }
