@@ -8,11 +8,8 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public override string ToString() => $"({x:F1}, {y:F1})";
 	}
 
 	public struct Vector3
@@ -98,8 +95,6 @@ namespace UnityEngine
 				return identity;
 			return Euler((float)-Math.Asin(f.y) * Mathf.Rad2Deg, (float)Math.Atan2(f.x, f.z) * Mathf.Rad2Deg, 0f);
 		}
-
-		public override string ToString() => eulerAngles.ToString();
 	}
 
 	public struct Color
@@ -150,9 +145,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
+		static readonly System.Random random = new System.Random();
 
-		public static void InitState(int seed) => random = new System.Random(seed);
 		public static float value => (float)random.NextDouble();
 		public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
 		public static float Range(float min, float max) => min + (max - min) * value;

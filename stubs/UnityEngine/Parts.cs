@@ -138,8 +138,6 @@ namespace UnityEngine
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public void SetInteger(string name, int value) => parameters[name] = value;
 		public void SetFloat(string name, float value) => parameters[name] = value;
-		public int GetInteger(string name) => parameters.TryGetValue(name, out object v) ? (int)v : 0;
-		public float GetFloat(string name) => parameters.TryGetValue(name, out object v) ? (float)v : 0f;
 	}
 
 	public class AudioSource : Behaviour

@@ -56,7 +56,6 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Rigidbody rigidbody => collider == null ? null : collider.attachedRigidbody;
-		public Transform transform => collider == null ? null : collider.transform;
 	}
 
 	public static class Physics
