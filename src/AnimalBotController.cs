@@ -311,6 +311,7 @@ public class AnimalBotController : MonoBehaviour
 								PlaySound(soundAttack);
 								ChangeState(BotState.Attack);
 								canAttack = false;
+								attackTimer = attackTime;
 							}
 						}
 						// Stops inside 75% of distToAttack, e.g. 3.75 for 5, so the bot holds its

@@ -36,8 +36,8 @@ public class Arrow : MonoBehaviour
 	{
 		var cam = Camera.main.transform;
 		var hits = Physics.RaycastAll(cam.position, cam.forward, 500);
-		// Skips hits on a Player-tagged rigidbody so the shooter's own body isn't targeted.
-		var hit = hits.FirstOrDefault(h => h.rigidbody == null || !h.rigidbody.CompareTag("Player"));
+		// The nearest hit, skipping a Player-tagged rigidbody so the shooter's own body isn't targeted.
+		var hit = hits.OrderBy(h => h.distance).FirstOrDefault(h => h.rigidbody == null || !h.rigidbody.CompareTag("Player"));
 
 		// With no hit within 500 units the current aim is kept.
 		if (hit.collider != null)

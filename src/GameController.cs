@@ -436,9 +436,8 @@ public void PlayItemPhrase(int type)
 
 	public void ProcessLoot(Collider other, bool isEnter)
 	{
-		// The loot button follows the most recent enter or exit, even if other loot is still in
-		// range.
-		LootButton.SetActive(isEnter);
+		// The loot button stays while other live loot is still in range.
+		LootButton.SetActive(isEnter || lootsInRange.Any(l => l != null && l != other));
 		if (isEnter)
 		{
 			if (!lootsInRange.Contains(other))

@@ -32,6 +32,9 @@ public class AnimalTests : Game
 			Frames(1);
 		Assert.Equal(BotAggressiveness.Aggressive, animal.isAggressive);
 		Assert.InRange(100f - gc.playerData.health, 5f, 10f);
+		float bitten = gc.playerData.health;
+		Frames(25);
+		Assert.Equal(bitten, gc.playerData.health);
 	}
 
 	[Fact]
@@ -103,6 +106,8 @@ public class AnimalTests : Game
 	public void ArrowFliesAlongTheAimIntoAnAnimalHurtsItAndSticks()
 	{
 		animal.transform.position = new Vector3(0f, 1f, 8f);
+		// Held to the side, the bow must aim at the nearest hit, not CagePart1 behind the animal.
+		Find("ArrowHolder").transform.localPosition = new Vector3(2f, 0f, 1.5f);
 		var arrow = Find("Arrow").GetComponent<Arrow>();
 		arrow.Shoot();
 		Frames(60);

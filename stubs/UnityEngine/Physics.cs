@@ -124,7 +124,7 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
 		{
 			RaycastHit[] hits = RaycastAll(origin, direction, maxDistance);
-			hitInfo = hits.FirstOrDefault();
+			hitInfo = hits.OrderBy(h => h.distance).FirstOrDefault();
 			return hits.Length > 0;
 		}
 
@@ -153,7 +153,8 @@ namespace UnityEngine
 				if (!inside && enter <= exit)
 					hits.Add(new RaycastHit { point = origin + d * enter, distance = enter, collider = c });
 			}
-			return hits.OrderBy(h => h.distance).ToArray();
+			// In scene order, not by distance, as the engine gives them.
+			return hits.ToArray();
 		}
 	}
 }
