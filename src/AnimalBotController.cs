@@ -146,7 +146,7 @@ public class AnimalBotController : MonoBehaviour
 
 		state = newState;
 
-		if ((int)state == 0)
+		if (state == BotState.Idle)
 		{
 			_animator.SetInteger("State", (int)state);
 			_animator.SetFloat("Speed", _speedAnimParam);

@@ -393,14 +393,14 @@ public void ShowHideMap(bool on)
 				break;
 			case ItemType.Wood:
 			case ItemType.Stone:
-				bool doWood = InventoryBackpack.Instance.itemsDictionary.ContainsKey((ItemType) 300);
-				bool doStone = InventoryBackpack.Instance.itemsDictionary.ContainsKey((ItemType) 301);
+				bool doWood = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Wood);
+				bool doStone = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Stone);
 				if (doWood && doStone)
 					if (Physics.Raycast(playerController.transform.position, Vector3.down, out hit))
 					{
 						Object.Instantiate(fireplacePrefab, hit.point + playerController.transform.forward, Quaternion.identity);
-						ConsumeItem(300);
-						ConsumeItem(301);
+						ConsumeItem(ItemType.Wood);
+						ConsumeItem(ItemType.Stone);
 						playerWeapons.CloseInventory();
 					}
 				break;
