@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Builds the game's scene in code, as its scene file would: one of each thing the jobs need,
+/// Builds the game's scene in code, as its scene file would: one of each thing the game uses,
 /// with every reference the scripts read set. Art is left blank.
 /// </summary>
 public static class GameScene

@@ -325,7 +325,7 @@ public class AnimalBotController : MonoBehaviour
 							_runSpeed = moveSpeed;
 						}
 					}
-					else if (currentDistance < distToFollow && (int)isAggressive == (int)BotAggressiveness.Calm)
+					else if (currentDistance < distToFollow && isAggressive == BotAggressiveness.Calm)
 					{
 						transform.rotation = Quaternion.Euler(new Vector3(0f, _tq.eulerAngles.y, 0f));
 						transform.rotation =  Quaternion.LookRotation(_playerTrf.position - transform.position, Vector3.up);

@@ -67,11 +67,10 @@ public class Arrow : MonoBehaviour
 				ai.GetHit(hit);
 				Debug.Log("Animal " + other.gameObject.name + " suffers " + hit + " damage");
 
-				AnimalBotController animalBot = other.gameObject.GetComponent<AnimalBotController>();
-				if (animalBot != null && animalBot.spine != null)
+				if (ai.spine != null)
 				{
 					// Parented to the spine when present so the arrow follows the animation.
-					transform.parent = animalBot.spine;
+					transform.parent = ai.spine;
 				}
 				else
 				{

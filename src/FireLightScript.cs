@@ -23,7 +23,7 @@ public class FireLightScript : MonoBehaviour
 		random = Random.Range(0f, 150f);
 		float noise = Mathf.PerlinNoise(random, Time.time );
 		// Lerp clamps noise to 0..1; noise 0.5 gives 0.375 with defaults.
-		fireLight.GetComponent<Light>().intensity = Mathf.Lerp(minIntensity, maxIntensity, noise);
+		fireLight.intensity = Mathf.Lerp(minIntensity, maxIntensity, noise);
 
 		
 	}

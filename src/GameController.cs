@@ -519,7 +519,7 @@ public void PlayItemPhrase(int type)
 		}
 
 		// This will automatically *Rebuild* the grid
-		(InventoryBackpack.Instance.gridLayoutGroup as GridLayoutGroup).enabled = true;
+		InventoryBackpack.Instance.gridLayoutGroup.enabled = true;
 
 		int itemCount;
 		// The count passed on is a total, not an increment: 3 held plus 2 looted gives 5.
@@ -610,7 +610,7 @@ public void PlayItemPhrase(int type)
 
 	public void Eat(ItemType type)
 	{
-		ItemStats item = ItemsSetup.Instance.itemsDictionary[(ItemType) type];
+		ItemStats item = ItemsSetup.Instance.itemsDictionary[type];
 		// Non-food items are ignored; stats and sound change only if one unit was actually
 		// consumed.
 		if (item is FoodStats)
@@ -699,9 +699,7 @@ public void PlayItemPhrase(int type)
 	{
 		
 		GAME.SetActive(true);
-		GameObject tempObject = GameObject.Find("Shop");
-		Shop shop = tempObject.GetComponent<Shop>();
-		shop.Open();
+		GameObject.Find("Shop").GetComponent<Shop>().Open();
 		SHOP.SetActive(true);
 		SetPause(true);
 		

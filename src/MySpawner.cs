@@ -57,16 +57,16 @@ public class MySpawner : MonoBehaviour {
                 
                 go2.AddComponent<EmptyObjectIdentifier>();
 				var rigid = go2.AddComponent<Rigidbody>();
-				rigid.GetComponent<Rigidbody>().angularVelocity = new Vector3(UnityEngine.Random.value * 20, UnityEngine.Random.value * 20, UnityEngine.Random.value * 20);
+				rigid.angularVelocity = new Vector3(UnityEngine.Random.value * 20, UnityEngine.Random.value * 20, UnityEngine.Random.value * 20);
 				go2.AddComponent<SphereCollider>();
                 // About one built object in ten gets a point light, with each colour channel
                 // between 0.5 and 1.
                 if (UnityEngine.Random.value < 0.1)
                 {
                     var light = go2.AddComponent<Light>();
-                    light.GetComponent<Light>().type = LightType.Point;
-                    light.GetComponent<Light>().intensity = 2;
-                    light.GetComponent<Light>().color = new Color((UnityEngine.Random.value / 2) + 0.5f, (UnityEngine.Random.value / 2) + 0.5f, (UnityEngine.Random.value / 2) + 0.5f);
+                    light.type = LightType.Point;
+                    light.intensity = 2;
+                    light.color = new Color((UnityEngine.Random.value / 2) + 0.5f, (UnityEngine.Random.value / 2) + 0.5f, (UnityEngine.Random.value / 2) + 0.5f);
                 }
                 go2.AddComponent<SaveAndReload>();
                 go2.AddComponent<ColorMe>();

@@ -112,8 +112,7 @@ public class SaveAndLoad : MonoBehaviour {
     private string GetFileName(string filename)
     {
 	    // A null name falls back to "test_output.txt" under persistentDataPath.
-	    string path = Application.persistentDataPath + "/" + (filename ?? "test_output.txt");
-        return path;
+	    return Application.persistentDataPath + "/" + (filename ?? "test_output.txt");
     }
 
     private void SaveToFile(byte[] data, string filename)
@@ -127,7 +126,6 @@ public class SaveAndLoad : MonoBehaviour {
 
     private byte[] LoadFromFile(string filename)
     {
-	    byte[] data = File.ReadAllBytes(GetFileName(filename));
-	    return data;
+	    return File.ReadAllBytes(GetFileName(filename));
     }
 }
